@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEditor;
+
+[ExecuteInEditMode]
+public class BundleConfigurator : MonoBehaviour
+{
+    public BundleConfigurator() { }
+}
