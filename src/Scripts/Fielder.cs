@@ -13,6 +13,8 @@ public class Fielder : MonoBehaviour {
 	[SerializeField]
 	FielderType m_FielderType;
 
+	public FielderType FielderType { get { return m_FielderType; } }
+
 	// Position
 	[SerializeField]
 	Transform m_FielderOffset;

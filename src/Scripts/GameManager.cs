@@ -200,6 +200,7 @@ public class GameManager : MonoBehaviour
         cameraControl.smoothFollow.gameObject.SetActive(false);
         umpireCamera.SetActive(true);
         PlayTextAnimation(AnimationType.None);
+        PlayNewBall(waitTime);
     }
 
     public void PlayNewBall(float waitTime)
@@ -227,6 +228,7 @@ public class GameManager : MonoBehaviour
         umpire.Reset();
         
         boundary = false;
+        PlayTextAnimation(AnimationType.None);
 
         ballCatchPosition = Vector3.zero;
 

@@ -3,26 +3,6 @@ using UnityEngine.Events;
 using System;
 
 [System.Serializable]
-public enum TeamType
-{
-    None,
-    Afghanistan,
-    Australia,
-    Bangladesh,
-    England,
-    India,
-    Ireland,
-    NewZealand,
-    Pakistan,
-    Scotland,
-    SouthAfrica,
-    Srilanka,
-    UAE,
-    WestIndies,
-    Zimbabwe
-}
-
-[System.Serializable]
 public struct StadiumData
 {
     public string stadiumName;
@@ -42,6 +22,15 @@ public struct StadiumData
     public string[] thisOver;
     public Objective[] objective;
     public int matchPointEarn;
+}
+
+[System.Serializable]
+public struct CountryData
+{
+    public TeamType teamType;
+    public TeamData teamData;
+    public StadiumData[] stadiumData;
+    public int starsAchieved;
 }
 
 [System.Serializable]
@@ -162,4 +151,43 @@ namespace SolveDor.Ad
             public string ImagePath;
         }
     }
+}
+
+[System.Serializable]
+public enum CameraType
+{
+    Normal,
+    ZoomBatsman
+}
+
+[System.Serializable]
+public enum AnimationType
+{
+    None,
+    Four,
+    Six,
+    Out
+}
+
+[System.Serializable]
+public enum FadeType
+{
+    In,
+    Out
+}
+
+[System.Serializable]
+public enum FielderType
+{
+    ThirdMan,
+    DeepCover,
+    LongOn,
+    DeepSquareLeg,
+    LongLeg,
+    DeepMidWicket,
+    Point,
+    Cover,
+    MidOff,
+    MidWicket,
+    SquareLeg
 }

@@ -3,7 +3,7 @@ using System.Collections;
 
 public enum BatsmanShot
 {
-	LateCut, Cut, SquareCut, CoverDrive, StraightDrive, OnDrive, Pull, Hook
+	None, LateCut, Cut, SquareCut, CoverDrive, StraightDrive, OnDrive, Pull, Hook
 }
 
 public class BatsmanAnimator : MonoBehaviour

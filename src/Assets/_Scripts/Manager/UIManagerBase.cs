@@ -1,12 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-
-public enum SceneType
-{
-	Menu = 1, Tutorial, Game
-}
-
 public class UIManagerBase : MonoBehaviour
 {
 	#region Public Methods

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SelectMatchScreen : MonoBehaviour
+{
+	#region Button Methods
+
+	/// <summary>
+	/// Choose the quick play match (1-based, as CurrentStadium reads it)
+	/// </summary>
+	public void SelectMatchClick(int match)
+	{
+		PlayerManager.Instance.currentQuickPlayIndex = match;
+		MenuManager.Instance.LoadScreen(ScreenType.SelectMatch, ScreenType.SelectTeam);
+	}
+
+	#endregion
+}
