@@ -150,6 +150,7 @@ public static class Play
             {
                 m.wicket.SendMessage("OnCollisionEnter", new Collision(ballCollider));
                 ball.SendMessage("OnCollisionEnter", new Collision(m.wicket));
+                if (!ball.gameObject.activeSelf) return;
             }
         }
         if (Crossed(last.z, p.z, Scenes.MissZ) && m.gameManager.missTrigger.enabled)

@@ -17,15 +17,57 @@ public static class Program
         MenuScene menu = Scenes.Menu;
         Console.WriteLine("Menu: match points " + menu.matchPointText.text);
 
-        menu.menuManager.homeScreen.QuickPlayClick();
-        Play.Frames(2.5f);
-        Console.WriteLine("Quick Play -> Select Match");
-        menu.menuManager.selectMatchScreen.SelectMatchClick(1);
-        Play.Frames(2.5f);
-        Console.WriteLine("Match 1 -> Select Team");
-        menu.menuManager.selectTeamScreen.SelectTeamClick(1);
+        string path = args.Length > 0 && (args[0] == "tournament" || args[0] == "tutorial") ? args[0] : "quick play";
+        if (path == "tutorial") return Tutorial(menu);
+        if (path == "tournament")
+        {
+            menu.menuManager.homeScreen.TournamentClick();
+            Play.Frames(2.5f);
+            Console.WriteLine("Tournament -> Country");
+            menu.menuManager.countryScreen.SelectCountryClick(1);
+            Play.Frames(2.5f);
+            Console.WriteLine("Country 1 -> Stadium");
+            menu.menuManager.stadiumScreen.SelectStadiumClick(1);
+        }
+        else
+        {
+            menu.menuManager.homeScreen.QuickPlayClick();
+            Play.Frames(2.5f);
+            Console.WriteLine("Quick Play -> Select Match");
+            menu.menuManager.selectMatchScreen.SelectMatchClick(1);
+            Play.Frames(2.5f);
+            Console.WriteLine("Match 1 -> Select Team");
+            menu.menuManager.selectTeamScreen.SelectTeamClick(1);
+        }
         Play.Frames(0.5f);
-        return PlayMatch(args.Length > 0 ? args : new[] { "CoverDrive", "PowerPull", "StraightDrive", "PowerHook", "CoverDrive", "PowerOnDrive" });
+        string[] balls = Array.FindAll(args, word => word != path);
+        return PlayMatch(balls.Length > 0 ? balls : new[] { "CoverDrive", "PowerPull", "StraightDrive", "PowerHook", "CoverDrive", "PowerOnDrive" });
+    }
+
+    static int Tutorial(MenuScene menu)
+    {
+        menu.menuManager.homeScreen.TutorialClick();
+        Play.Frames(0.5f);
+        MatchScene m = Scenes.Match;
+        Console.WriteLine("Tutorial scene: batting " + PlayerManager.Instance.currentPlayer.playerName);
+        BatsmanShot[] shots = { BatsmanShot.CoverDrive, BatsmanShot.Pull, BatsmanShot.StraightDrive };
+        for (int i = 0; m.ui.tapToContinue.activeSelf; i++)
+        {
+            m.ui.tapToContinue.SetActive(false);
+            m.gameManager.StartBowling();
+            GameObject panel = m.tutorials[i];
+            Play.Until(() => panel.activeSelf, 10f);
+            Console.WriteLine($"Panel {panel.name} shown, time scale {Time.timeScale}");
+            m.tutorialManager.DisableCurrentTutorial();
+            Play.Swipe(shots[i]);
+            Play.Until(() => Play.BallOver(m) || m.tutorials[3].activeSelf, 30f);
+            Console.WriteLine($"Ball: {shots[i]} -> this over {m.thisOver.text}");
+        }
+        Console.WriteLine("Panel " + m.tutorials[3].name + " shown");
+        m.tutorialManager.TutorialCompletedClick();
+        Play.Frames(0.5f);
+        Console.WriteLine("Back to the Menu: " + (Scenes.Menu != null && Scenes.Menu.menuManager.homeScreen.gameObject.activeSelf));
+        return 0;
     }
 
     static int PlayMatch(string[] balls)

@@ -117,7 +117,7 @@ public static class Scenes
         ui.levelFailScreen = Add<LevelFailScreen>("LevelFailScreen", canvas, false);
         ui.matchTieScreen = Add<LevelFailScreen>("MatchTieScreen", canvas, false);
         ui.oneMoreChance = Add<OneMoreChance>("OneMoreChance", canvas, false);
-        ui.tapToContinue = Obj("TapToContinue", canvas, false);
+        ui.tapToContinue = Obj("TapToContinue", canvas, tutorial);
         GameObject texts = Obj("4and6", canvas, false);
         Set(gm, "m_4and6ParentGameObj", texts);
         Set(gm, "m_4TextGameObj", Obj("Four", texts, false));
@@ -286,7 +286,7 @@ public static class Scenes
             {
                 stadiumName = team + " stadium " + (i + 1),
                 stadiumId = team + "-" + (i + 1),
-                isUnlocked = unlocked && i == 0,
+                isUnlocked = i == 0,
                 opponentScore = 18 + 2 * i,
                 target = 18 + 2 * i,
                 ballsRemaining = 6,
@@ -300,7 +300,7 @@ public static class Scenes
                 matchPointEarn = 10
             };
         }
-        return new CountryData { teamType = team, stadiumData = stadiums };
+        return new CountryData { teamType = team, stadiumData = stadiums, isUnlocked = unlocked, matchPointsToUnlock = matchPoints };
     }
 
     static T VolumeSliders<T>(T screen, AudioSource music) where T : VolumeScreen

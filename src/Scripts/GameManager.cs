@@ -291,6 +291,9 @@ public class GameManager : MonoBehaviour
             if (PlayerManager.Instance.gameMode == GameMode.Tournament)
             {
                 PlayerManager.Instance.UnlockNextLevel();
+
+                m_CurrentStarsValue = 1 + m_Current4s + m_Current6s;
+                PlayerManager.Instance.UpdateCurrentLevelStar(3 * m_CurrentStarsValue / m_StarValueRequired);
             }
             PlayerManager.Instance.UpdateMatchPoint();
             UIManager.Instance.levelClearScreen.ToggleScreen(FadeType.In);

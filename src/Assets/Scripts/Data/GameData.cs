@@ -31,6 +31,8 @@ public struct CountryData
     public TeamData teamData;
     public StadiumData[] stadiumData;
     public int starsAchieved;
+    public bool isUnlocked;
+    public int matchPointsToUnlock;
 }
 
 [System.Serializable]

@@ -13,5 +13,31 @@ public class HomeScreen : MonoBehaviour
 		MenuManager.Instance.LoadScreen(ScreenType.Home, ScreenType.SelectMatch);
 	}
 
+	/// <summary>
+	/// Tournament: choose a country, then a stadium
+	/// </summary>
+	public void TournamentClick()
+	{
+		PlayerManager.Instance.gameMode = GameMode.Tournament;
+		MenuManager.Instance.LoadScreen(ScreenType.Home, ScreenType.Country);
+	}
+
+	public void SettingsClick()
+	{
+		MenuManager.Instance.LoadScreen(ScreenType.Home, ScreenType.Settings);
+	}
+
+	public void TutorialClick()
+	{
+		PlayerManager.Instance.gameMode = GameMode.Tutorial;
+		PlayerManager.Instance.isTutorial = true;
+		MenuManager.Instance.LoadScene(SceneType.Tutorial);
+	}
+
+	public void ExitClick()
+	{
+		Application.Quit();
+	}
+
 	#endregion
 }

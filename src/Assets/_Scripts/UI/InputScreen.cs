@@ -69,6 +69,15 @@ public class InputScreen : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Pause button: show the pause screen and stop the game's time
+	/// </summary>
+	public void PauseClick()
+	{
+		UIManager.Instance.pauseScreen.gameObject.SetActive(true);
+		Time.timeScale = 0;
+	}
+
+	/// <summary>
 	/// Turn the power shot off and show the power button again
 	/// </summary>
 	public void ResetPower()

@@ -2,4 +2,12 @@ using UnityEngine;
 
 public class LowMatchPointPopUp : MonoBehaviour
 {
+	#region Button Methods
+
+	public void CloseClick()
+	{
+		gameObject.SetActive(false);
+	}
+
+	#endregion
 }

@@ -4,6 +4,11 @@ public class SelectMatchScreen : MonoBehaviour
 {
 	#region Button Methods
 
+	public void BackClick()
+	{
+		MenuManager.Instance.LoadScreen(ScreenType.SelectMatch, ScreenType.Home);
+	}
+
 	/// <summary>
 	/// Choose the quick play match (1-based, as CurrentStadium reads it)
 	/// </summary>

@@ -4,6 +4,11 @@ public class SelectTeamScreen : MonoBehaviour
 {
 	#region Button Methods
 
+	public void BackClick()
+	{
+		MenuManager.Instance.LoadScreen(ScreenType.SelectTeam, ScreenType.SelectMatch);
+	}
+
 	/// <summary>
 	/// Play the chosen team (1-based, as TeamType counts) against the match's team
 	/// </summary>

@@ -36,4 +36,22 @@ public class VolumeScreen : MonoBehaviour
 	}
 
 	#endregion
+
+	#region Slider Methods
+
+	public void MusicVolumeChanged(float volume)
+	{
+		PlayerManager.Instance.playerData.musicVolume = volume;
+		SetVolume();
+		PlayerManager.Instance.SaveData();
+	}
+
+	public void SoundVolumeChanged(float volume)
+	{
+		PlayerManager.Instance.playerData.soundVolume = volume;
+		SetVolume();
+		PlayerManager.Instance.SaveData();
+	}
+
+	#endregion
 }
