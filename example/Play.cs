@@ -69,6 +69,13 @@ public static class Play
     /// Tap to continue, then one ball: the shot swiped with that timing (None leaves it), until the ball is over.
     public static void Ball(BatsmanShot shot, bool power, Timing timing)
     {
+        Bowl(shot, power, timing);
+        Until(() => BallOver(Scenes.Match), 30f);
+    }
+
+    /// Tap to continue, then the ball bowled and the shot swiped with that timing (None leaves it).
+    public static void Bowl(BatsmanShot shot, bool power, Timing timing)
+    {
         MatchScene m = Scenes.Match;
         if (power) m.ui.inputScreen.PowerShotClick();
         m.ui.tapToContinue.SetActive(false);
@@ -81,7 +88,6 @@ public static class Play
             Until(() => Predicted(m, Contact + 2f * Dt) <= wanted, 5f);
             Swipe(shot);
         }
-        Until(() => BallOver(m), 30f);
     }
 
     public static bool BallOver(MatchScene m)

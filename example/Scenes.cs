@@ -349,7 +349,7 @@ public static class Scenes
         return new Vector3(MathF.Sin(angle * Mathf.Deg2Rad), 0f, MathF.Cos(angle * Mathf.Deg2Rad));
     }
 
-    static AudioClip Clip(string name) { return new AudioClip { name = name, length = 2f }; }
+    static AudioClip Clip(string name) { return new AudioClip { name = name, length = 1f }; }
 
     static GameObject Obj(string name, GameObject parent = null, bool active = true, Vector3 position = default(Vector3), params Type[] components)
     {

@@ -34,6 +34,11 @@ namespace UnityEngine
         /// Forgets every object, coroutine and setting, as a fresh start of the player.
         public static void Reset()
         {
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             s_Built.Clear();
             s_Routines.Clear();
