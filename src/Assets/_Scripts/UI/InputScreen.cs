@@ -54,7 +54,8 @@ public class InputScreen : MonoBehaviour
 		m_ScoreText.text = _gameManager.currentScore.ToString();
 		m_BallsRemainingText.text = _gameManager.ballsRemaining.ToString();
 		m_OverText.text = _gameManager.currentOver.ToString("0.0");
-		m_ThisOverText.text = string.Join(" ", _gameManager.thisOver);
+		// A testPlayer start writes the board before GameManager.Start has set this over
+		m_ThisOverText.text = string.Join(" ", _gameManager.thisOver ?? new string[0]);
 		m_TargetText.text = PlayerManager.Instance.CurrentStadium.target.ToString();
 		m_RunRateText.text = _gameManager.CurrentRunRate.ToString("0.00");
 	}
