@@ -21,14 +21,20 @@ static class Game
 static class Match
 {
     /// From the menu through Quick Play, the match, the first team, the objective screen and the first player.
-    public static MatchScene QuickPlay(int match = 1)
+    public static MatchScene QuickPlay(int match = 1, string save = null)
     {
-        Game.Start(0);
+        Game.Start(0, save);
         Scenes.Menu.menuManager.homeScreen.QuickPlayClick();
         Play.Frames(2.1f);
         Scenes.Menu.menuManager.selectMatchScreen.SelectMatchClick(match);
         Play.Frames(2.1f);
         Scenes.Menu.menuManager.selectTeamScreen.SelectTeamClick(1);
+        return PickPlayer();
+    }
+
+    /// Through the objective screen to the first player.
+    public static MatchScene PickPlayer()
+    {
         Play.Frame();
         MatchScene m = Scenes.Match;
         m.ui.objectiveScreen.gameObject.SetActive(false);
