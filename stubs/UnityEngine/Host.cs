@@ -71,7 +71,6 @@ namespace UnityEngine
         {
             Time.frameCount++;
             AwakenBuilt(null);
-            Time.unscaledDeltaTime = dt;
             Time.realtimeSinceStartup += dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -100,7 +99,7 @@ namespace UnityEngine
                 foreach (GameObject go in objects.ToArray())
                 {
                     Rigidbody body = go.GetComponent<Rigidbody>();
-                    if (body == null || !go.activeInHierarchy || body.isKinematic) continue;
+                    if (body == null || !go.activeInHierarchy) continue;
                     if (body.useGravity) body.velocity += Physics.gravity * Time.deltaTime;
                     go.transform.position += body.velocity * Time.deltaTime;
                 }

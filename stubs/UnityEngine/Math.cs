@@ -226,8 +226,5 @@ namespace UnityEngine
 
         /// An int from min (inclusive) to max (exclusive).
         public static int Range(int min, int max) { return max > min ? s_Random.Next(min, max) : min; }
-
-        /// A float from min to max, both inclusive.
-        public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
     }
 }

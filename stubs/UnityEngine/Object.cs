@@ -122,7 +122,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return m_Active; } internal set { m_Active = value; } }
 
@@ -217,8 +216,6 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
-
-        public void StopAllCoroutines() { Host.StopCoroutines(this); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {

@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
@@ -20,7 +19,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeScale = 1f;
-            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
+            deltaTime = time = realtimeSinceStartup = 0f;
             frameCount = 0;
         }
     }
@@ -37,7 +36,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -59,19 +57,17 @@ namespace UnityEngine
         static readonly Dictionary<string, int> s_Ints = new Dictionary<string, int>();
 
         public static void SetInt(string key, int value) { s_Ints[key] = value; }
-        public static int GetInt(string key) { return s_Ints.TryGetValue(key, out int v) ? v : 0; }
         public static void DeleteAll() { s_Ints.Clear(); }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
     {
-        public static int sleepTimeout = SleepTimeout.SystemSetting;
+        public static int sleepTimeout;
     }
 
     /// Hands on to System.Text.Json: public fields and [SerializeField] fields, enums as numbers.
