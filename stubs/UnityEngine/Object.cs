@@ -75,7 +75,9 @@ namespace UnityEngine
             }
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            Host.AwakenBuilt(new List<Object>(map.Values).FindAll(o => o is GameObject).ConvertAll(o => (GameObject)o));
+            var copies = new List<GameObject>();
+            GameObject.Collect(copy, copies);
+            Host.AwakenBuilt(copies);
             return (T)map[original];
         }
 
