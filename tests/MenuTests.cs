@@ -7,11 +7,11 @@ public class MenuTests
 {
     static PlayerData Saved() { return DataSerialization.Load<PlayerData>("PlayerData.dat"); }
 
-    static MatchScene TournamentStadium(MenuManager menu)
+    static MatchScene TournamentStadium(MenuManager menu, int stadium = 1)
     {
         menu.countryScreen.SelectCountryClick(1);
         Play.Frames(2.1f);
-        menu.stadiumScreen.SelectStadiumClick(1);
+        menu.stadiumScreen.SelectStadiumClick(stadium);
         MatchScene m = Match.PickPlayer();
         Match.OnlyTarget(m, 0);
         return m;
@@ -98,7 +98,29 @@ public class MenuTests
         Play.Ball(BatsmanShot.StraightDrive, false, Timing.Perfect);
         Play.Frames(4.1f);
         saved = Saved();
-        Assert.Equal(new[] { 1, 2, 23 }, new[] { saved.countryData[0].stadiumData[0].starsAchieved, saved.countryData[0].starsAchieved, saved.matchPoints });
+        Assert.Equal(new[] { 2, 2, 23 }, new[] { saved.countryData[0].stadiumData[0].starsAchieved, saved.countryData[0].starsAchieved, saved.matchPoints });
+
+        m.ui.levelClearScreen.ContinueClick();
+        Play.Frame();
+        m = TournamentStadium(Scenes.Menu.menuManager);
+        m.gameManager.currentScore = 18;
+        Play.Ball(BatsmanShot.CoverDrive, false, Timing.Perfect);
+        Play.Frames(4.1f);
+        Assert.Equal(2, Saved().countryData[0].starsAchieved);
+    }
+
+    [Fact]
+    public void WinningTheLastStadiumOfACountryClearsIt()
+    {
+        Game.Start(0);
+        PlayerManager.Instance.playerData.countryData[0].stadiumData[2].isUnlocked = true;
+        Scenes.Menu.menuManager.homeScreen.TournamentClick();
+        MatchScene m = TournamentStadium(Scenes.Menu.menuManager, 3);
+        m.gameManager.currentScore = 22;
+        Play.Ball(BatsmanShot.CoverDrive, false, Timing.Perfect);
+        Play.Frames(4.1f);
+        Assert.True(m.ui.levelClearScreen.gameObject.activeSelf);
+        Assert.True(Saved().countryData[0].stadiumData[2].isLevelCleared);
     }
 
     [Fact]

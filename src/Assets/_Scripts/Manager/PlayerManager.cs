@@ -267,12 +267,11 @@ public class PlayerManager : MonoBehaviour
 		StadiumData _currentStadium = playerData.countryData[currentCountryIndex - 1].stadiumData[currentStadiumIndex - 1];
 		int _stars = _currentStadium.starsAchieved;
 
-		playerData.currentCountryData.stadiumData[currentStadiumIndex - 1].starsAchieved = starsEarned;
-		_currentStadium.starsAchieved = starsEarned;
-
 		if(_stars <= starsEarned)
 		{
-			playerData.countryData[currentCountryIndex - 1].starsAchieved += starsEarned;
+			playerData.currentCountryData.stadiumData[currentStadiumIndex - 1].starsAchieved = starsEarned;
+			_currentStadium.starsAchieved = starsEarned;
+			playerData.countryData[currentCountryIndex - 1].starsAchieved += starsEarned - _stars;
 
 			UnlockNextLevel();
 		}
@@ -299,9 +298,9 @@ public class PlayerManager : MonoBehaviour
 	/// </summary>
 	public void UnlockNextLevel()
 	{
+		playerData.countryData[currentCountryIndex - 1].stadiumData[currentStadiumIndex - 1].isLevelCleared = true;
 		if(currentStadiumIndex < playerData.countryData[currentCountryIndex - 1].stadiumData.Length)
 		{
-			playerData.countryData[currentCountryIndex - 1].stadiumData[currentStadiumIndex - 1].isLevelCleared = true;
 			playerData.countryData[currentCountryIndex - 1].stadiumData[currentStadiumIndex].isUnlocked = true;
 		}
 	}
