@@ -24,7 +24,7 @@ public class DataSerialization
             StreamReader reader = new StreamReader(file);
             T obj = JsonUtility.FromJson<T>(reader.ReadToEnd());
             file.Close();
-            return (T)System.Convert.ChangeType(obj, typeof(T));
+            return obj;
         }
         return (T)System.Convert.ChangeType(null, typeof(T));
     }

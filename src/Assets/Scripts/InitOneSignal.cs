@@ -6,7 +6,7 @@ public class InitOneSignal : MonoBehaviour
     private void Start()
     {
         OneSignal.UnityBuilder initOneSignal = OneSignal.StartInit("YOUR_ONESIGNAL_APP_ID", "YOUR_GOOGLE_PROJECT_NUMBER");
-        System.Collections.Generic.Dictionary<string, bool> settings = new System.Collections.Generic.Dictionary<string, bool>();
+        Dictionary<string, bool> settings = new Dictionary<string, bool>();
         settings.Add("kOSSettingsAutoPrompt", true);
         settings.Add("kOSSettingsInAppLaunchURL", true);
         initOneSignal.Settings(settings).EndInit();

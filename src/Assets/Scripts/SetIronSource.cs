@@ -21,10 +21,7 @@ public class SetIronSource : MonoBehaviour
 
     void RewardedVideoAdOpenedEvent() { }
     void RewardedVideoAdClosedEvent() { }
-    void RewardedVideoAvailabilityChangedEvent(bool available)
-    {
-        bool rewardedVideoAvailability = available;
-    }
+    void RewardedVideoAvailabilityChangedEvent(bool available) { }
     void RewardedVideoAdStartedEvent() { }
     void RewardedVideoAdEndedEvent() { }
     void RewardedVideoAdRewardedEvent(IronSourcePlacement placement) { }

@@ -26,7 +26,7 @@ public class SmoothLookAt : MonoBehaviour
             }
             else
             {
-                Vector3 dir = new Vector3(target.position.x, target.position.y, target.position.z) - _myTransform.position;
+                Vector3 dir = target.position - _myTransform.position;
                 _myTransform.rotation = Quaternion.FromToRotation(-Vector3.forward, dir.normalized);
             }
         }

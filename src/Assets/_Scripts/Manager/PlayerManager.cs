@@ -275,9 +275,6 @@ public class PlayerManager : MonoBehaviour
 
 			UnlockNextLevel();
 		}
-		else
-		{
-		}
 
 		playerData.matchPoints += starsEarned;
 

@@ -32,8 +32,7 @@ public class BatsmanNonStriker : MonoBehaviour
 	{
 		Ready(false);
 		m_Animator.Rebind();
-		int _temp = 2;
-		m_Animator.SetInteger("RandomState", _temp);
+		m_Animator.SetInteger("RandomState", 2);
 	}
 
 	#endregion
