@@ -100,6 +100,12 @@ public class MatchTests
         Play.Frames(2f);
         Vector3 toTarget = (m.fielders[6].transform.position - camera.position).normalized;
         Assert.True(Vector3.Dot(camera.forward, toTarget) > 0.99f);
+
+        m.cameraControl.smoothLookAt.smooth = false;
+        m.cameraControl.smoothLookAt.target = m.fielders[0].transform;
+        Play.Frame();
+        toTarget = (m.fielders[0].transform.position - camera.position).normalized;
+        Assert.True(Vector3.Dot(camera.forward, toTarget) > 0.99f);
     }
 
     [Fact]
@@ -136,6 +142,9 @@ public class MatchTests
         Assert.Equal(3, IronSource.Agent.rewardedVideosShown);
         AdManager.Instance.InvokeInterstitialAd(1f);
         Play.Frames(3.5f);
+        Assert.Equal(4, IronSource.Agent.interstitialsShown);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        Play.Frame();
         Assert.Equal(4, IronSource.Agent.interstitialsShown);
 
         Assert.True(OneSignal.IsInitialised);

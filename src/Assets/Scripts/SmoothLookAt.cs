@@ -27,7 +27,7 @@ public class SmoothLookAt : MonoBehaviour
             else
             {
                 Vector3 dir = target.position - _myTransform.position;
-                _myTransform.rotation = Quaternion.FromToRotation(-Vector3.forward, dir.normalized);
+                _myTransform.rotation = Quaternion.FromToRotation(Vector3.forward, dir.normalized);
             }
         }
     }
