@@ -180,7 +180,7 @@ public class MatchTests
         Assert.Equal(new[] { 4, 5, 1 }, new[] { gm.currentScore, gm.ballsRemaining, PlayerManager.Instance.currentPlayer.ballsFaced });
         Assert.Equal("4", gm.thisOver[0]);
         Assert.Equal(0.1f, gm.currentOver, 4);
-        Assert.Equal(4f / 1.1f, gm.CurrentRunRate, 4);
+        Assert.Equal(24f, gm.CurrentRunRate, 4);
 
         gm.UpdateScore(4);
         gm.UpdateScore(6);
@@ -195,6 +195,9 @@ public class MatchTests
 
         for (int i = 0; i < 6; i++) gm.UpdateBall();
         Assert.Equal(1f, gm.currentOver, 4);
+        Assert.Equal(20f, gm.CurrentRunRate, 4);
+        gm.ResetLastBall();
+        Assert.Equal(0.5f, gm.currentOver, 4);
         gm.UpdateBall();
         Assert.Equal(0, gm.ballsRemaining);
     }

@@ -377,7 +377,7 @@ public class GameManager : MonoBehaviour
     {
         get
         {
-            float overs = currentOver + (1 - (ballsRemaining / 6));
+            float overs = PlayerManager.Instance.CurrentStadium.currentOversCompleted + (1 - (ballsRemaining / 6f));
             float runRate = currentScore / overs;
             return runRate;
         }
@@ -435,7 +435,7 @@ public class GameManager : MonoBehaviour
 
     public void ResetLastBall()
     {
-        currentOver -= 0.1f;
+        currentOver -= ballsRemaining <= 0 ? 0.5f : 0.1f;
         ballsRemaining += 1;
         PlayerManager.Instance.currentPlayer.ballsFaced--;
         thisOver[6 - ballsRemaining] = string.Empty;
